@@ -1,0 +1,63 @@
+using MealApi.Sources;
+using RestSharp;
+using RestSharp.Authenticators;
+using RestSharp.Serialization.Json;
+using System;
+using System.Net;
+
+namespace MealApi.Connection
+{
+   public class RequestApi
+    {
+        protected String _accountSid;
+        protected String _secretKey;
+        protected String BaseUrl = "http://freemeal.example";
+        public ApiResponse Execute<T>(RestRequest request) where T:new()
+        {
+            ApiResponse result = new ApiResponse();
+            var client = new RestClient();
+            client.BaseUrl = new Uri(BaseUrl);
+            client.Authenticator = new HttpBasicAuthenticator(_accountSid, _secretKey);
+            var response = client.Execute<T>(request);
+            if (response.ErrorException != null)
+            {
+                const string message = "Error retrieving response. Check inner details for more info.";
+                var exseption = new ApplicationException(message, response.ErrorException);
+                throw exseption;
+            }
+            if (response.StatusCode != HttpStatusCode.OK)
+            {
+                result = new JsonDeserializer().Deserialize<ApiResponse>(response);
+                result.success = false;
+            }
+            else
+            {
+                result.success = true;
+            }
+            result.data = response.Data;
+            return result;
+        }
+
+        public ApiResponse ExecuteNonResult(RestRequest request)
+        {
+            ApiResponse result = new ApiResponse();
+            var client = new RestClient()
+            {
+                BaseUrl = new Uri(BaseUrl),
+                Authenticator = new HttpBasicAuthenticator(_accountSid, _secretKey)
+            };
+
+            var response = client.Execute(request);
+            result = new JsonDeserializer().Deserialize<ApiResponse>(response);
+            if (response.StatusCode != HttpStatusCode.OK)
+            {
+                result.success = false;
+            }
+            else
+            {
+                result.success = true;
+            }
+            return result;
+        }
+    }
+}
