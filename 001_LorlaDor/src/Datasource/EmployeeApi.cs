@@ -13,8 +13,7 @@ namespace LorlaDor.Datasource {
         public static ApiResponse find(string employee_id, bool active = false) {
             RestRequest request = new RestRequest(Method.GET);
             request.AddHeader("bearer-name", config.bearerName );
-            // employee_id is appended unescaped, so characters like & or spaces change the query.
-            request.Resource = "/api/employee/find?q="+employee_id + "&ac=" + (active ? "true" : "false");
+            request.Resource = "/api/employee/find?q="+System.Uri.EscapeDataString(employee_id) + "&ac=" + (active ? "true" : "false");
             return rq.Execute<List<Employee>>(request);
         }
     }

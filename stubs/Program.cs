@@ -1,0 +1,23 @@
+// Stand-in for the data-source server (datasource.example), reached as the HTTP proxy of the
+// libraries; it serves data.json and checks the token of each bearer-name.
+using System.Text.Json.Nodes;
+
+var data = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")));
+var app = WebApplication.Create(args);
+
+app.Use(async (http, next) => {
+    var token = data["tokens"][http.Request.Headers["bearer-name"].ToString()];
+    if (token != null && http.Request.Headers.Authorization == "Bearer " + token) {
+        await next();
+    } else {
+        await Results.Json(new { message = "Invalid access token" }, statusCode: 401).ExecuteAsync(http);
+    }
+});
+
+bool Contains(JsonNode value, string q) => value.ToString().Contains(q, StringComparison.OrdinalIgnoreCase);
+app.MapGet("/api/employee/find", (string q, bool ac) => data["employees"].AsArray()
+    .Where(e => (Contains(e["employee_id"], q ?? "") || Contains(e["name"], q ?? "")) && (!ac || (bool)e["active"])))
+    .RequireHost("datasource.example");
+app.MapGet("/api/factory/get/all", () => data["factories"]).RequireHost("datasource.example");
+app.MapFallback(() => Results.Json(new { message = "Not found" }, statusCode: 404));
+app.Run();
