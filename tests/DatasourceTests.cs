@@ -36,7 +36,7 @@ public class DatasourceTests {
     public void FailuresCarryTheServersMessage() {
         var wrongToken = new RequestApi(new ApiConfiguration("http://datasource.example", "wrong")).Execute<List<Factory>>(Request("/api/factory/get/all"));
         Assert.False(wrongToken.success);
-        Assert.Equal("Invalid access token", wrongToken.message);
+        Assert.Equal("Invalid credentials", wrongToken.message);
 
         var unknown = new RequestApi(new ApiConfiguration("http://datasource.example", "YOUR_ACCESS_TOKEN")).ExecuteNonResult(Request("/api/unknown"));
         Assert.False(unknown.success);

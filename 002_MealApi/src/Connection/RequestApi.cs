@@ -12,6 +12,12 @@ namespace MealApi.Connection
         protected String _accountSid;
         protected String _secretKey;
         protected String BaseUrl = "http://freemeal.example";
+        public RequestApi(String accountSid, String secretKey)
+        {
+            _accountSid = accountSid;
+            _secretKey = secretKey;
+        }
+
         public ApiResponse Execute<T>(RestRequest request) where T:new()
         {
             ApiResponse result = new ApiResponse();
