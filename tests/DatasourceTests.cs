@@ -38,14 +38,20 @@ public class DatasourceTests {
         Assert.False(wrongToken.success);
         Assert.Equal("Invalid credentials", wrongToken.message);
 
-        var unknown = new RequestApi(new ApiConfiguration("http://datasource.example", "YOUR_ACCESS_TOKEN")).ExecuteNonResult(Request("/api/unknown"));
+        var api = new RequestApi(new ApiConfiguration("http://datasource.example", "YOUR_ACCESS_TOKEN"));
+        var unknown = api.ExecuteNonResult(Request("/api/unknown"));
         Assert.False(unknown.success);
         Assert.Equal("Not found", unknown.message);
+
+        // The stand-in answers a missing page with an empty body.
+        Assert.False(api.Execute<List<Factory>>(Request("/index.html")).success);
+        Assert.False(api.ExecuteNonResult(Request("/index.html")).success);
     }
 
     [Fact]
     public void TransportFailureThrows() {
         var api = new RequestApi(new ApiConfiguration("http://127.0.0.1:1", "YOUR_ACCESS_TOKEN"));
         Assert.Throws<ApplicationException>(() => api.Execute<List<Factory>>(Request("/api/factory/get/all")));
+        Assert.Throws<ApplicationException>(() => api.ExecuteNonResult(Request("/api/factory/get/all")));
     }
 }

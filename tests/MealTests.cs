@@ -30,8 +30,21 @@ public class MealTests {
         Assert.False(wrongSecret.success);
         Assert.Equal("Invalid credentials", wrongSecret.message);
 
-        var unknown = new RequestApi("AC100", "meal-secret").ExecuteNonResult(Request("/api/unknown"));
+        var api = new RequestApi("AC100", "meal-secret");
+        var unknown = api.ExecuteNonResult(Request("/api/unknown"));
         Assert.False(unknown.success);
         Assert.Equal("Not found", unknown.message);
+
+        // The stand-in answers a missing page with an empty body.
+        Assert.False(api.Execute<List<Meal>>(Request("/index.html")).success);
+        Assert.False(api.ExecuteNonResult(Request("/index.html")).success);
+    }
+
+    [Fact]
+    public void TransportFailureThrows() {
+        // An absolute resource goes past the base URL, here to a port where nothing listens.
+        var api = new RequestApi("AC100", "meal-secret");
+        Assert.Throws<ApplicationException>(() => api.Execute<List<Meal>>(Request("http://127.0.0.1:1/api/meals")));
+        Assert.Throws<ApplicationException>(() => api.ExecuteNonResult(Request("http://127.0.0.1:1/api/meals")));
     }
 }

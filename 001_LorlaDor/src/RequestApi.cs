@@ -30,8 +30,11 @@ namespace LorlaDor {
             // DESERIALIZE ERROR STATUS
             if(response.StatusCode != System.Net.HttpStatusCode.OK) {
                 // Any non-200 status replaces the result with the server's error body, which
-                // carries the message.
-                apiRes = new JsonDeserializer().Deserialize<ApiResponse>(response);
+                // carries the message; a body that is not JSON leaves the result empty.
+                try {
+                    apiRes = new JsonDeserializer().Deserialize<ApiResponse>(response) ?? apiRes;
+                } catch (System.Runtime.Serialization.SerializationException) {
+                }
                 apiRes.success = false;
             } else {
                 apiRes.success = true;
@@ -51,9 +54,16 @@ namespace LorlaDor {
             request.AddParameter("Authorization" , string.Format("Bearer " + access_token), ParameterType.HttpHeader);
             IRestResponse response = client.Execute(request);
 
+            if (response.ErrorException != null) {
+                throw new ApplicationException("Error retrieving response. Check inner details for more info.", response.ErrorException);
+            }
+
             // The body is parsed as ApiResponse for every status, so message and data come from
-            // the server.
-            apiRes = new JsonDeserializer().Deserialize<ApiResponse>(response);
+            // the server; a body that is not JSON leaves the result empty.
+            try {
+                apiRes = new JsonDeserializer().Deserialize<ApiResponse>(response) ?? apiRes;
+            } catch (System.Runtime.Serialization.SerializationException) {
+            }
 
             if (response.StatusCode != System.Net.HttpStatusCode.OK) {
                 apiRes.success = false;

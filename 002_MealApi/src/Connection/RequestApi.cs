@@ -4,6 +4,7 @@ using RestSharp.Authenticators;
 using RestSharp.Serialization.Json;
 using System;
 using System.Net;
+using System.Runtime.Serialization;
 
 namespace MealApi.Connection
 {
@@ -33,7 +34,13 @@ namespace MealApi.Connection
             }
             if (response.StatusCode != HttpStatusCode.OK)
             {
-                result = new JsonDeserializer().Deserialize<ApiResponse>(response);
+                try
+                {
+                    result = new JsonDeserializer().Deserialize<ApiResponse>(response) ?? result;
+                }
+                catch (SerializationException)
+                {
+                }
                 result.success = false;
             }
             else
@@ -54,7 +61,18 @@ namespace MealApi.Connection
             };
 
             var response = client.Execute(request);
-            result = new JsonDeserializer().Deserialize<ApiResponse>(response);
+            if (response.ErrorException != null)
+            {
+                const string message = "Error retrieving response. Check inner details for more info.";
+                throw new ApplicationException(message, response.ErrorException);
+            }
+            try
+            {
+                result = new JsonDeserializer().Deserialize<ApiResponse>(response) ?? result;
+            }
+            catch (SerializationException)
+            {
+            }
             if (response.StatusCode != HttpStatusCode.OK)
             {
                 result.success = false;
