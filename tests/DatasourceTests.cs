@@ -46,6 +46,9 @@ public class DatasourceTests {
         // The stand-in answers a missing page with an empty body.
         Assert.False(api.Execute<List<Factory>>(Request("/index.html")).success);
         Assert.False(api.ExecuteNonResult(Request("/index.html")).success);
+
+        var errorPage = new RequestApi(new ApiConfiguration(Stub.ErrorPage(), "YOUR_ACCESS_TOKEN"));
+        Assert.False(errorPage.Execute<List<Factory>>(Request("/")).success);
     }
 
     [Fact]

@@ -38,6 +38,8 @@ public class MealTests {
         // The stand-in answers a missing page with an empty body.
         Assert.False(api.Execute<List<Meal>>(Request("/index.html")).success);
         Assert.False(api.ExecuteNonResult(Request("/index.html")).success);
+
+        Assert.False(api.Execute<List<Meal>>(Request(Stub.ErrorPage())).success);
     }
 
     [Fact]

@@ -21,9 +21,9 @@ namespace LorlaDor {
 
             IRestResponse<T> response = client.Execute<T>(request);
 
-            if (response.ErrorException != null) {
-                // Transport failures throw instead of returning a failed result, so callers must
-                // catch ApplicationException.
+            if (response.ErrorException != null && (response.StatusCode == 0 || response.StatusCode == System.Net.HttpStatusCode.OK)) {
+                // Transport failures, and a 200 whose body can't be read as T, throw instead of
+                // returning a failed result, so callers must catch ApplicationException.
                 throw new ApplicationException("Error retrieving response. Check inner details for more info.", response.ErrorException);
             }
 

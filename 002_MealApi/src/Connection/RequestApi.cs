@@ -26,7 +26,7 @@ namespace MealApi.Connection
             client.BaseUrl = new Uri(BaseUrl);
             client.Authenticator = new HttpBasicAuthenticator(_accountSid, _secretKey);
             var response = client.Execute<T>(request);
-            if (response.ErrorException != null)
+            if (response.ErrorException != null && (response.StatusCode == 0 || response.StatusCode == HttpStatusCode.OK))
             {
                 const string message = "Error retrieving response. Check inner details for more info.";
                 var exseption = new ApplicationException(message, response.ErrorException);
