@@ -29,8 +29,7 @@ namespace MealApi.Connection
             if (response.ErrorException != null && (response.StatusCode == 0 || response.StatusCode == HttpStatusCode.OK))
             {
                 const string message = "Error retrieving response. Check inner details for more info.";
-                var exseption = new ApplicationException(message, response.ErrorException);
-                throw exseption;
+                throw new ApplicationException(message, response.ErrorException);
             }
             if (response.StatusCode != HttpStatusCode.OK)
             {
